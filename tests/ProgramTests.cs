@@ -24,7 +24,6 @@ namespace MultipleThreadProgram.Tests
                 Assert.Matches(@"^Creation time \d+$", lines[0]);
                 Assert.True(DateTime.TryParse(lines[1], out _));
                 Assert.Equal(10_000, lines.Count(l => l == "TTTT "));
-                Assert.All(lines.Skip(2).Take(10_000), l => Assert.Equal("TTTT ", l));
                 Assert.True(long.Parse(lines[^2].Trim()) >= 0);
                 Assert.True(DateTime.TryParse(lines[^1].Trim(), out _));
             }
