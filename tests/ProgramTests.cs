@@ -31,7 +31,7 @@ namespace MultipleThreadProgram.Tests
         }
 
         [Fact]
-        public void MainCreatesFolderThenRewritesOneFilePerTask()
+        public void MainCreatesFolderThenWritesOneFilePerTask()
         {
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
